@@ -5,8 +5,6 @@ namespace CloudNotesDesktop.Converters
     using System.Windows.Data;
     using System.Windows.Media;
 
-    using MyToolkit.Converters;
-
     public class ValidToBrushConverter : IValueConverter
     { 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

@@ -1,0 +1,8 @@
+namespace CloudNotesDesktop
+{
+    using System.Windows;
+
+    public partial class App : Application
+    {
+    }
+}
