@@ -112,6 +112,7 @@ namespace CloudNotesDesktop.ViewModels
                 try
                 {
                     File.Delete(account.Path + "/" + note.Filename);
+                    note.IsDirty = false;
                     this.Notes.Remove(note);
                     this.SelectedNote = this.Notes.FirstOrDefault();
                 }
