@@ -49,7 +49,7 @@ namespace CloudNotesDesktop
             this.Closed += (s, e) => this.SaveAccounts();
 
             // Autoupdate
-            var sparkle = new Sparkle("http://updates.example/CloudNotes/updates.xml");
+            var sparkle = new Sparkle("https://updates.example/CloudNotes/updates.xml");
             sparkle.StartLoop(true);
         }
 
@@ -167,7 +167,10 @@ namespace CloudNotesDesktop
 
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Exception: " + ex.Message);
+            }
         }
     }
 }

@@ -87,7 +87,7 @@ namespace CloudNotesDesktop.ViewModels
         {
             if (note != null && note.IsDirty && note.Account != null)
             {
-                var account = this.Accounts.SingleOrDefault(a => a.ID == note.Account.ID);
+                var account = this.Accounts.SingleOrDefault(a => a == note.Account);
                 if (account != null)
                 {
                     try
@@ -106,7 +106,7 @@ namespace CloudNotesDesktop.ViewModels
 
         public void Delete(Note note)
         {
-            var account = this.Accounts.SingleOrDefault(a => a.ID == note.Account.ID);
+            var account = this.Accounts.SingleOrDefault(a => a == note.Account);
             if (account != null)
             {
                 try
