@@ -18,7 +18,7 @@ namespace CloudNotesDesktop
 
     public partial class MainWindow : Window
     {
-        // selection index of the tap control
+        // selection index of the tab control
         private int lastIndex;
 
         public MainViewModel Model
@@ -128,7 +128,7 @@ namespace CloudNotesDesktop
 
         private void TabChanged(object sender, SelectionChangedEventArgs e)
         {
-            var control = ((TabControl)sender);
+            var control = (TabControl)sender;
             var item = (TabItem)control.SelectedItem;
             item.Focus();
 
